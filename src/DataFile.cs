@@ -66,7 +66,7 @@ namespace TimeSeriesViewer
                             data = new double[sentences.Length - startLine, labels.Length - 1];
                             dateTimes = new DateTime[sentences.Length - startLine];
                         }
-                        catch
+                        catch (FormatException)
                         {//年ごじをParseできなかったら見逃してやる
                         }
                     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace TimeSeriesViewer
@@ -27,6 +28,7 @@ namespace TimeSeriesViewer
         internal List<PlotArea> plotAreas = new List<PlotArea>();  //上から表示順
         internal PlotArea selectedPlotArea;
         internal BitmapPrinter bitmapPrinter;
+        internal MouseButtons treeViewMouseButton;  //ツリービューで最後にクリックされたボタン
 
         protected override void Dispose(bool disposing)
         {
@@ -134,6 +136,7 @@ namespace TimeSeriesViewer
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(800, 640);
             this.panel1.TabIndex = 3;
+            this.panel1.Paint += new System.Windows.Forms.PaintEventHandler(this.panel1_Paint);
             // 
             // openFileDialog1
             // 
@@ -232,9 +235,39 @@ namespace TimeSeriesViewer
             }
         }
 
+        /// <summary>
+        /// Paints the plot areas beneath themselves as well. Mono's DrawToBitmap paints a control
+        /// without its children, so BitmapPrinter's snapshot of panel1 holds the plots only so.
+        /// </summary>
+        internal void panel1_Paint(object sender, PaintEventArgs e)
+        {
+            foreach (PlotArea plotArea in plotAreas)
+            {
+                using (Bitmap bitmap = new Bitmap(plotArea.Width, plotArea.Height))
+                {
+                    plotArea.DrawToBitmap(bitmap, new Rectangle(Point.Empty, plotArea.Size));
+                    e.Graphics.DrawImage(bitmap, plotArea.Location);
+                }
+            }
+        }
+
         internal void plotArea_MouseDown(object sender, MouseEventArgs e)
         {
             SelectPlotArea((PlotArea)sender);
+        }
+
+        internal void treeView_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+        {
+            treeViewMouseButton = e.Button;
+        }
+
+        /// <summary>
+        /// Mono's TreeView selects the clicked node when the right button is released, which would
+        /// plot or unplot it; a right click only opens the tree's menu.
+        /// </summary>
+        internal void treeView_BeforeSelect(object sender, TreeViewCancelEventArgs e)
+        {
+            e.Cancel = e.Action == TreeViewAction.ByMouse && treeViewMouseButton == MouseButtons.Right && Control.MouseButtons == MouseButtons.None;
         }
 
         /// <summary>Selects a plot area: only its tree view is shown.</summary>
@@ -263,6 +296,8 @@ namespace TimeSeriesViewer
         {
             PlotArea plotArea = new PlotArea(0);
             plotArea.MouseDown += new MouseEventHandler(this.plotArea_MouseDown);
+            plotArea.treeView.NodeMouseClick += new TreeNodeMouseClickEventHandler(this.treeView_NodeMouseClick);
+            plotArea.treeView.BeforeSelect += new TreeViewCancelEventHandler(this.treeView_BeforeSelect);
             foreach (DataFile dataFile in dataFiles)
             {
                 plotArea.AddTreeNode(dataFile.fileNode);

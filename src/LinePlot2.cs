@@ -197,19 +197,6 @@ namespace TimeSeriesViewer
             for (int k = 0; k < N / 2; k++)
             { X[k] = k + 1; }//値の小さい方から表示させる。直流成分は表示しない。
 
-            switch (スペクトル窓)
-            {
-                case "None":
-                    break;
-
-                case "Moving Average":
-                    Common.GetMovingAverage(ref X, ref Y_spec, スペクトル窓半径);
-                    break;
-
-                default:
-                    break;
-            }
-
             //縦軸
             for (int k = 0; k < X.Length; k++)
             {
@@ -226,6 +213,20 @@ namespace TimeSeriesViewer
                     X[k] = Math.Log(X[k]);
                     Y_spec[k] = Math.Log(Y_spec[k]);
                 }
+            }
+
+            //スペクトル窓は縦軸を求めた後に掛ける
+            switch (スペクトル窓)
+            {
+                case "None":
+                    break;
+
+                case "Moving Average":
+                    Common.GetMovingAverage(ref X, ref Y_spec, スペクトル窓半径);
+                    break;
+
+                default:
+                    break;
             }
 
             using (Form4 superviewer = new Form4())
