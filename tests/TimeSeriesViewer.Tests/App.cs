@@ -55,7 +55,10 @@ namespace TimeSeriesViewer.Tests
             return (LinePlot2)area.linePlots.GetByIndex(index);
         }
 
-        /// <summary>Runs job; each modal window it opens goes to the next answer, and closes with the result that gives.</summary>
+        /// <summary>
+        /// Runs job; each modal window it opens goes to the next answer, and closes with the result
+        /// that gives. A window beyond the answers is aborted, and fails the test.
+        /// </summary>
         internal static void Answer(Action job, params Func<Form, DialogResult>[] answers)
         {
             int next = 0;
@@ -64,7 +67,7 @@ namespace TimeSeriesViewer.Tests
                 timer.Tick += (sender, e) =>
                 {
                     Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.DialogResult == DialogResult.None);
-                    if (form != null && next < answers.Length) { form.DialogResult = answers[next++](form); }
+                    if (form != null) { form.DialogResult = next < answers.Length ? answers[next](form) : DialogResult.Abort; next++; }
                 };
                 timer.Start();
                 job();
