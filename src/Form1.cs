@@ -237,7 +237,7 @@ namespace TimeSeriesViewer
 
         /// <summary>
         /// Paints the plot areas beneath themselves as well. Mono's DrawToBitmap paints a control
-        /// without its children, so BitmapPrinter's snapshot of panel1 holds the plots only so.
+        /// without its children, so this is where BitmapPrinter's snapshot of panel1 gets its plots.
         /// </summary>
         internal void panel1_Paint(object sender, PaintEventArgs e)
         {
