@@ -38,6 +38,9 @@ namespace TimeSeriesViewer
 
         internal void ReloadBitmap()
         {
+            // The previous snapshot is released here, not after each page, since a preview and a
+            // print from it draw the same snapshot.
+            if (bitMap != null) { bitMap.Dispose(); }
             bitMap = new Bitmap(Program.form1.panel1.Size.Width, Program.form1.panel1.Size.Height);
             Program.form1.panel1.DrawToBitmap(bitMap, Program.form1.panel1.ClientRectangle);
         }
@@ -84,7 +87,11 @@ namespace TimeSeriesViewer
         internal void Preview()
         {
             ReloadBitmap();
+            // Mono's preview leaves its own print controller on pd, which would keep a later
+            // print from reaching the printer, so the one before the preview is put back.
+            PrintController printController = pd.PrintController;
             ppd.ShowDialog();
+            pd.PrintController = printController;
         }
 
         void pd_PrintPage(Object sender, PrintPageEventArgs e)
@@ -105,8 +112,6 @@ namespace TimeSeriesViewer
 
             //次のページがないことを指定
             e.HasMorePages = false;
-
-            img.Dispose();
         }
     }
 }

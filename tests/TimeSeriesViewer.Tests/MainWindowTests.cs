@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -88,6 +90,14 @@ namespace TimeSeriesViewer.Tests
             Bitmap bitmap = new Bitmap(form1.panel1.Width, form1.panel1.Height);
             form1.panel1.DrawToBitmap(bitmap, form1.panel1.ClientRectangle);
             Assert.Contains(Enumerable.Range(0, bitmap.Width * 100), i => bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width).ToArgb() == Color.Blue.ToArgb());
+
+            // Printing from the preview window draws the same snapshot a second time, with no error shown.
+            MethodInfo printPage = typeof(BitmapPrinter).GetMethod("pd_PrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
+            Rectangle margins = new Rectangle(0, 0, 850, 1100);
+            for (int time = 0; time < 2; time++)
+            {
+                App.Answer(() => printPage.Invoke(form1.bitmapPrinter, new object[] { null, new PrintPageEventArgs(Graphics.FromImage(new Bitmap(850, 1100)), margins, margins, null) }));
+            }
         }
     }
 }
