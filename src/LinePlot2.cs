@@ -89,6 +89,13 @@ namespace TimeSeriesViewer
             double[] RS = new double[iterationTimes];
             Random random = new Random();
 
+            // With no spread in the data, every window would be redrawn below without end.
+            if (Common.GetStandardDeviation(yData) == 0)
+            {
+                System.Windows.Forms.MessageBox.Show("All values are the same.");
+                return;
+            }
+
             for (int i = 0; i < iterationTimes; i++)
             {
                 // T is drawn log-uniformly between 1 and the data length. For example, 1000 points

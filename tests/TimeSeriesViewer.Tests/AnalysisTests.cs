@@ -84,6 +84,10 @@ namespace TimeSeriesViewer.Tests
             App.Answer(() => area.selfAffineFractalToolStripMenuItem_Click(null, null), form => { text = ((Form4)form).textBox1.Text; return DialogResult.OK; });
             double hurst = double.Parse(text.Split(new[] { "Hurst Exponent : " }, StringSplitOptions.None)[1].Split('\r')[0]);
             Assert.InRange(hurst, 0.35, 0.65);
+
+            // Constant data have no spread in any window: reported instead of redrawing forever.
+            area = App.Plot(App.Start(App.Series(5, 5, 5)), 0);
+            App.Answer(() => area.selfAffineFractalToolStripMenuItem_Click(null, null), message => DialogResult.OK);
         }
 
         [Fact]
