@@ -586,9 +586,18 @@ namespace TimeSeriesViewer
 			if (form2.ShowDialog() == DialogResult.OK)
 			{
 				this.Suspend();
-				// Parse throws on text that is not a number; min is not checked to be below max.
-				this.YAxis1.WorldMax = Double.Parse(form2.textBox1.Text);
-				this.YAxis1.WorldMin = Double.Parse(form2.textBox2.Text);
+				// Text that is not a number is reported and leaves both limits as they were; min is
+				// not checked to be below max.
+				try
+				{
+					double max = Double.Parse(form2.textBox1.Text);
+					this.YAxis1.WorldMin = Double.Parse(form2.textBox2.Text);
+					this.YAxis1.WorldMax = max;
+				}
+				catch (Exception e2)
+				{
+					MessageBox.Show(e2.Message);
+				}
 				this.Refresh();
 				this.Resume();
 			}

@@ -97,6 +97,11 @@ namespace TimeSeriesViewer.Tests
             App.Answer(() => area.setYRangeToolStripMenuItem_Click(null, null), form => { ((Form2)form).textBox1.Text = "50"; ((Form2)form).textBox2.Text = "-5"; return DialogResult.OK; });
             Assert.Equal(50, area.YAxis1.WorldMax);
             Assert.Equal(-5, area.YAxis1.WorldMin);
+
+            // Text that is not a number is reported, and neither limit changes.
+            App.Answer(() => area.setYRangeToolStripMenuItem_Click(null, null), form => { ((Form2)form).textBox1.Text = "60"; ((Form2)form).textBox2.Text = "abc"; return DialogResult.OK; }, message => DialogResult.OK);
+            Assert.Equal(50, area.YAxis1.WorldMax);
+            Assert.Equal(-5, area.YAxis1.WorldMin);
         }
 
         [Fact]
