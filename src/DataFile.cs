@@ -51,10 +51,6 @@ namespace TimeSeriesViewer
                     if (startLine == -1)
                     {//データの行を探してないなら
 
-                        // Reaching the last line without finding a parseable date means the file
-                        // has no date column.
-                        if (i == sentences.Length - 1) { throw new Exception("日付列が認識されませんでした"); }
-
                         try
                         {
                             DateTime.Parse(cells[0]);
@@ -68,6 +64,9 @@ namespace TimeSeriesViewer
                         }
                         catch (FormatException)
                         {//年ごじをParseできなかったら見逃してやる
+                            // Reaching the last line without finding a parseable date means the
+                            // file has no date column.
+                            if (i == sentences.Length - 1) { throw new Exception("日付列が認識されませんでした"); }
                         }
                     }
 

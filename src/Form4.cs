@@ -264,7 +264,6 @@ namespace TimeSeriesViewer
         {
             if (useLogAxisToolStripMenuItem.Checked == false)
             {
-                useLogAxisToolStripMenuItem.Checked = true;
                 // Log axes are built from one plot's data range, so with zero or several drawables
                 // the switch stops here.
                 if (plotSurface2D1.Drawables.Count != 1)
@@ -324,6 +323,9 @@ namespace TimeSeriesViewer
                 lay.WorldMax = Common.GetLargest(yData);
                 lay.LargeTickStep = 1;
                 plotSurface2D1.YAxis1 = lay;
+                // Checked only once the axes are logarithmic, so a switch that stopped above can
+                // be tried again.
+                useLogAxisToolStripMenuItem.Checked = true;
                 plotSurface2D1.Refresh();
             }
             else

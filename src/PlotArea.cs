@@ -346,7 +346,7 @@ namespace TimeSeriesViewer
 				// draw.
 				ArrayList drw = new ArrayList((ICollection)linePlots);
 				Legend = new Legend();
-				Legend.Draw(CreateGraphics(), loc, drw, 0);
+				using (Graphics g = CreateGraphics()) { Legend.Draw(g, loc, drw, 0); }
 				Legend.AutoScaleText = false;
 				Legend.BorderStyle = LegendBase.BorderType.Line;
 				Legend.BorderColor = Color.Gray;
@@ -722,7 +722,7 @@ namespace TimeSeriesViewer
 
 		internal void basicInfoToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			if (targetNode.BackColor != Color.Empty)
+			if (targetNode != null && targetNode.BackColor != Color.Empty)
 			{
 				using (Form4 form4 = new Form4())
 				{
@@ -737,7 +737,7 @@ namespace TimeSeriesViewer
 		}
 		internal void movingAverageToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			if (targetNode.BackColor != Color.Empty)
+			if (targetNode != null && targetNode.BackColor != Color.Empty)
 			{
 				using (Form5 form5 = new Form5())
 				{
@@ -767,7 +767,7 @@ namespace TimeSeriesViewer
 		}
 		internal void selfAffineFractalToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			if (targetNode.BackColor != Color.Empty)
+			if (targetNode != null && targetNode.BackColor != Color.Empty)
 			{
 				((LinePlot2)linePlots[targetNode.BackColor.ToString()]).SelfAffineFractalAnalysis();
 			}
@@ -778,7 +778,7 @@ namespace TimeSeriesViewer
 		}
 		internal void dFTToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			if (targetNode.BackColor != Color.Empty)
+			if (targetNode != null && targetNode.BackColor != Color.Empty)
 			{
 				((LinePlot2)linePlots[targetNode.BackColor.ToString()]).DFT();
 			}
@@ -790,7 +790,7 @@ namespace TimeSeriesViewer
 
 		internal void fFTToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			if (targetNode.BackColor != Color.Empty)
+			if (targetNode != null && targetNode.BackColor != Color.Empty)
 			{
 				using (Form6 form6 = new Form6())
 				{
