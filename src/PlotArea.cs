@@ -591,8 +591,9 @@ namespace TimeSeriesViewer
 				try
 				{
 					double max = Double.Parse(form2.textBox1.Text);
-					this.YAxis1.WorldMin = Double.Parse(form2.textBox2.Text);
+					double min = Double.Parse(form2.textBox2.Text);
 					this.YAxis1.WorldMax = max;
+					this.YAxis1.WorldMin = min;
 				}
 				catch (Exception e2)
 				{
