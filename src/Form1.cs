@@ -32,7 +32,7 @@ namespace TimeSeriesViewer
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && !(this.components == null))
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }

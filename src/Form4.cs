@@ -26,7 +26,7 @@ namespace TimeSeriesViewer
         /// <param name="disposing">マネージ リソースが破棄される場合 true、破棄されない場合は false です。</param>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && !(this.components == null))
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
