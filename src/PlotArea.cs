@@ -648,9 +648,9 @@ namespace TimeSeriesViewer
 			double[] yData0 = ((LinePlot2)linePlots.GetByIndex(0)).yData;
 			double[] yData1 = ((LinePlot2)linePlots.GetByIndex(1)).yData;
 			DateTime[] xData0 = ((LinePlot2)linePlots.GetByIndex(0)).xData;
-			foreach(TreeNode yearNode in this.treeView.Nodes)
+			foreach(TreeNode fileNode in this.treeView.Nodes)
 			{
-				foreach (TreeNode columnNode in yearNode.Nodes)
+				foreach (TreeNode columnNode in fileNode.Nodes)
 				{
 					if (linePlots.Count == 2)
 					{
