@@ -293,21 +293,21 @@ namespace TimeSeriesViewer
                     // When the smallest X is 0, a tenth of the second-smallest X is used as the
                     // shift so that every value can be placed on the log axis; the dialog reports
                     // that shift as added to each X.
-                    double magicNumber = Common.Get2ndSmallest(xData);
-                    magicNumber /= 10;
-                    Common.LinearTransform(xData, 1, magicNumber);
+                    double shift = Common.Get2ndSmallest(xData);
+                    shift /= 10;
+                    Common.LinearTransform(xData, 1, shift);
                     bsp.AbscissaData = xData;
-                    MessageBox.Show("Since the smallest X value was 0, " + magicNumber.ToString() + " was added to each X value");
+                    MessageBox.Show("Since the smallest X value was 0, " + shift.ToString() + " was added to each X value");
                 }
                 if (Common.GetSmallest(yData) == 0)
                 {
                     // Same shift rule for Y: for example, a second-smallest Y of 0.5 gives a shift
                     // of 0.05.
-                    double magicNumber = Common.Get2ndSmallest(yData);
-                    magicNumber /= 10;
-                    Common.LinearTransform(yData, 1, magicNumber);
+                    double shift = Common.Get2ndSmallest(yData);
+                    shift /= 10;
+                    Common.LinearTransform(yData, 1, shift);
                     bsp.OrdinateData = yData;
-                    MessageBox.Show("Since the smallest Y value was 0, " + magicNumber.ToString() + " was added to each Y value");
+                    MessageBox.Show("Since the smallest Y value was 0, " + shift.ToString() + " was added to each Y value");
                 }
                 // Copying the current axis keeps its label; the world range is then reset to the
                 // data, which may have been shifted above.
