@@ -96,14 +96,12 @@ namespace TimeSeriesViewer
 
         void pd_PrintPage(Object sender, PrintPageEventArgs e)
         {
-            Image img = bitMap;
-
             //印刷する
             try
             {
                 // The bitmap is stretched to fill the margin rectangle, so its aspect ratio
                 // follows the page margins rather than the panel.
-                e.Graphics.DrawImage(img, e.MarginBounds);
+                e.Graphics.DrawImage(bitMap, e.MarginBounds);
             }
             catch
             {

@@ -333,10 +333,8 @@ namespace TimeSeriesViewer
                 useLogAxisToolStripMenuItem.Checked = false;
                 // Switching back copies the log axis into a linear one; any shift added to the
                 // data above is kept.
-                LinearAxis lax = new LinearAxis (plotSurface2D1.XAxis1);
-                plotSurface2D1.XAxis1 = lax;
-                LinearAxis lay = new LinearAxis(plotSurface2D1.YAxis1);
-                plotSurface2D1.YAxis1 = lay;
+                plotSurface2D1.XAxis1 = new LinearAxis(plotSurface2D1.XAxis1);
+                plotSurface2D1.YAxis1 = new LinearAxis(plotSurface2D1.YAxis1);
                 plotSurface2D1.Refresh();
             }
         }

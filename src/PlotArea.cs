@@ -341,12 +341,11 @@ namespace TimeSeriesViewer
 			{
 				 //初めてプロットを行った際に行う
 				this.SetAxisProperties();
-				Point loc = new Point(0,0); 
 				// The SortedList is wrapped as a collection of its entries for the legend's first
 				// draw.
-				ArrayList drw = new ArrayList((ICollection)linePlots);
+				ArrayList drw = new ArrayList(linePlots);
 				Legend = new Legend();
-				using (Graphics g = CreateGraphics()) { Legend.Draw(g, loc, drw, 0); }
+				using (Graphics g = CreateGraphics()) { Legend.Draw(g, new Point(0, 0), drw, 0); }
 				Legend.AutoScaleText = false;
 				Legend.BorderStyle = LegendBase.BorderType.Line;
 				Legend.BorderColor = Color.Gray;
